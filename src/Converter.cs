@@ -63,6 +63,12 @@ namespace AutonautsTextFormater {
 
                     Console.WriteLine("\t line:" + text);
                     Console.WriteLine("\t index: " + num);
+                    // A line with nothing before its first '(', such as an empty line or one that
+                    // starts with '(', names no entry and is skipped.
+                    if (num == 0) {
+                        continue;
+                    }
+
                     // Everything from the character just before the first '(' onward is cut off,
                     // so "Log (12)" becomes "Log". A line with no '(' loses only its last
                     // character.
@@ -175,17 +181,13 @@ namespace AutonautsTextFormater {
             new ExplanationForm().ShowDialog(this);
         }
 
-        private void ITemList_SelectedIndexChanged(object sender, EventArgs e) {
-            // SelectedIndex is -1 when the list is cleared or nothing is selected, so there is
-            // nothing to toggle.
-            if (this.ITemList.SelectedIndex < 0) {
-                return;
+        private void ITemList_ItemCheck(object sender, ItemCheckEventArgs e) {
+            // Each tick change toggles the entry in FormattedWords, unless it is already there
+            // or already gone, as it is when the code sets the ticks from FormattedWords.
+            string i = this.ITemList.Items[e.Index].ToString();
+            if ((e.NewValue == CheckState.Checked) != this.FormattedWords.Contains(i)) {
+                this.ToggleObjectInList(i);
             }
-
-            // Each selection toggles the entry in FormattedWords. With CheckOnClick, this follows
-            // the tick the user just changed.
-            string i = this.ITemList.Items[this.ITemList.SelectedIndex].ToString();
-            this.ToggleObjectInList(i);
         }
 
         private void ToggleObjectInList(string s) {
@@ -265,7 +267,7 @@ namespace AutonautsTextFormater {
             this.ITemList.Name = "ITemList";
             this.ITemList.Size = new Size(181, 199);
             this.ITemList.TabIndex = 2;
-            this.ITemList.SelectedIndexChanged += this.ITemList_SelectedIndexChanged;
+            this.ITemList.ItemCheck += this.ITemList_ItemCheck;
             this.button2.Location = new Point(190, 61);
             this.button2.Name = "button2";
             this.button2.Size = new Size(75, 23);

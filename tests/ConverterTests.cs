@@ -22,9 +22,11 @@ public class ConverterTests {
         return converter;
     }
 
-    // Selects an entry as a click on it does.
+    // Clicks an entry: with CheckOnClick, a click selects it and flips its tick.
     private static void Pick(Converter converter, int index) {
-        Find<CheckedListBox>(converter, "ITemList").SelectedIndex = index;
+        CheckedListBox list = Find<CheckedListBox>(converter, "ITemList");
+        list.SelectedIndex = index;
+        list.SetItemChecked(index, !list.GetItemChecked(index));
     }
 
     private static string Convert(Converter converter) {
@@ -38,7 +40,7 @@ public class ConverterTests {
 
     [Fact]
     public void StartReadsEntriesFromTheThirdLineAndMarksAMissingFile() {
-        using (Converter converter = Load("Log (12)", "Stone Block (7)")) {
+        using (Converter converter = Load("Log (12)", "", "(5)", "Stone Block (7)")) {
             Assert.Equal(new object[] { "\"Log\"", "\"Stone Block\"" }, Find<CheckedListBox>(converter, "ITemList").Items.Cast<object>());
             Assert.True(Find<Panel>(converter, "panel1").Enabled);
         }
@@ -88,6 +90,11 @@ public class ConverterTests {
             Pick(converter, 1);
             Pick(converter, 0);
             Assert.Equal("\"Plank\", \"Log\"", Convert(converter));
+            // Moving the selection, as the arrow keys do, changes no tick and no pick.
+            Find<CheckedListBox>(converter, "ITemList").SelectedIndex = 1;
+            Assert.Equal("\"Plank\", \"Log\"", Convert(converter));
+            Pick(converter, 1);
+            Assert.Equal("\"Log\"", Convert(converter));
         }
     }
 
