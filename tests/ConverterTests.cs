@@ -17,40 +17,40 @@ public class ConverterTests {
         Converter converter = new Converter();
         converter.Show();
         Find<TextBox>(converter, "FileLocation").Text = path;
-        Find<Button>(converter, "button1").PerformClick();
+        Find<Button>(converter, "StartButton").PerformClick();
         File.Delete(path);
         return converter;
     }
 
     // Clicks an entry: with CheckOnClick, a click selects it and flips its tick.
     private static void Pick(Converter converter, int index) {
-        CheckedListBox list = Find<CheckedListBox>(converter, "ITemList");
+        CheckedListBox list = Find<CheckedListBox>(converter, "ItemList");
         list.SelectedIndex = index;
         list.SetItemChecked(index, !list.GetItemChecked(index));
     }
 
     private static string Convert(Converter converter) {
-        Find<Button>(converter, "button2").PerformClick();
+        Find<Button>(converter, "ConvertButton").PerformClick();
         return Find<TextBox>(converter, "OutputTB").Text;
     }
 
     private static object[] Ticked(Converter converter) {
-        return Find<CheckedListBox>(converter, "ITemList").CheckedItems.Cast<object>().ToArray();
+        return Find<CheckedListBox>(converter, "ItemList").CheckedItems.Cast<object>().ToArray();
     }
 
     [Fact]
     public void StartReadsEntriesFromTheThirdLineAndMarksAMissingFile() {
         using (Converter converter = Load("Log (12)", "", "(5)", "Stone Block (7)")) {
-            Assert.Equal(new object[] { "\"Log\"", "\"Stone Block\"" }, Find<CheckedListBox>(converter, "ITemList").Items.Cast<object>());
-            Assert.True(Find<Panel>(converter, "panel1").Enabled);
+            Assert.Equal(new object[] { "\"Log\"", "\"Stone Block\"" }, Find<CheckedListBox>(converter, "ItemList").Items.Cast<object>());
+            Assert.True(Find<Panel>(converter, "ListPanel").Enabled);
         }
 
         using (Converter converter = new Converter()) {
             converter.Show();
             Find<TextBox>(converter, "FileLocation").Text = Path.Combine(Path.GetTempPath(), "no-such-file.txt");
-            Find<Button>(converter, "button1").PerformClick();
+            Find<Button>(converter, "StartButton").PerformClick();
             Assert.Equal(Color.Red, Find<Label>(converter, "FileLocationLabel").ForeColor);
-            Assert.False(Find<Panel>(converter, "panel1").Enabled);
+            Assert.False(Find<Panel>(converter, "ListPanel").Enabled);
         }
     }
 
@@ -58,7 +58,7 @@ public class ConverterTests {
     public void FilterIgnoresCaseAndKeepsTicks() {
         using (Converter converter = Load("Log (12)", "Plank (3)", "Stone Block (7)")) {
             TextBox filter = Find<TextBox>(converter, "FilterTB");
-            CheckedListBox list = Find<CheckedListBox>(converter, "ITemList");
+            CheckedListBox list = Find<CheckedListBox>(converter, "ItemList");
             Pick(converter, 1);
             filter.Text = "PLANK";
             Assert.Equal(new object[] { "\"Plank\"" }, list.Items.Cast<object>());
@@ -74,10 +74,10 @@ public class ConverterTests {
         using (Converter converter = Load("Log (12)", "Plank (3)", "Stone Block (7)")) {
             Pick(converter, 0);
             Find<TextBox>(converter, "FilterTB").Text = "n";
-            Find<Button>(converter, "button3").PerformClick();
+            Find<Button>(converter, "SelectAllButton").PerformClick();
             Assert.Equal(new object[] { "\"Plank\"", "\"Stone Block\"" }, Ticked(converter));
             Assert.Equal("\"Log\", \"Plank\", \"Stone Block\"", Convert(converter));
-            Find<Button>(converter, "button4").PerformClick();
+            Find<Button>(converter, "SelectNoneButton").PerformClick();
             Find<TextBox>(converter, "FilterTB").Text = "";
             Assert.Empty(Ticked(converter));
         }
@@ -91,7 +91,7 @@ public class ConverterTests {
             Pick(converter, 0);
             Assert.Equal("\"Plank\", \"Log\"", Convert(converter));
             // Moving the selection, as the arrow keys do, changes no tick and no pick.
-            Find<CheckedListBox>(converter, "ITemList").SelectedIndex = 1;
+            Find<CheckedListBox>(converter, "ItemList").SelectedIndex = 1;
             Assert.Equal("\"Plank\", \"Log\"", Convert(converter));
             Pick(converter, 1);
             Assert.Equal("\"Log\"", Convert(converter));
@@ -101,7 +101,7 @@ public class ConverterTests {
     [Fact]
     public void ConvertLuaNeedsANameWithoutSpaces() {
         using (Converter converter = Load("Log (12)", "Plank (3)")) {
-            RadioButton lua = Find<RadioButton>(converter, "radioButton2");
+            RadioButton lua = Find<RadioButton>(converter, "LuaListRadioButton");
             TextBox name = Find<TextBox>(converter, "ListName");
             Pick(converter, 1);
             Pick(converter, 0);
@@ -114,7 +114,7 @@ public class ConverterTests {
             name.Text = "";
             Convert(converter);
             Assert.Equal(Color.Red, lua.ForeColor);
-            Find<RadioButton>(converter, "radioButton1").Checked = true;
+            Find<RadioButton>(converter, "RawListRadioButton").Checked = true;
             Assert.Equal(Color.Black, lua.ForeColor);
             Assert.True(name.ReadOnly);
         }
@@ -135,7 +135,7 @@ public class ConverterTests {
                 }
             };
             timer.Start();
-            Find<Button>(converter, "button5").PerformClick();
+            Find<Button>(converter, "ExplanationButton").PerformClick();
             Assert.IsType<ExplanationForm>(opened);
             Assert.Same(converter, opened.Owner);
         }
