@@ -11,11 +11,11 @@ namespace AutonautsTextFormater {
     /// entries, and builds a raw or Lua list from the picked ones.
     /// </summary>
     public class Converter : Form {
-        private System.Collections.Generic.List<string> allWords;
+        private List<string> allWords;
 
-        private System.Collections.Generic.List<string> shownWords;
+        private List<string> shownWords;
 
-        private System.Collections.Generic.List<string> FormattedWords;
+        private List<string> pickedWords;
 
         private IContainer components;
         private Button StartButton;
@@ -37,7 +37,7 @@ namespace AutonautsTextFormater {
 
         public Converter() {
             this.InitializeComponent();
-            this.FormattedWords = new List<string>();
+            this.pickedWords = new List<string>();
         }
 
         private void StartButton_Click(object sender, EventArgs e) {
@@ -45,34 +45,32 @@ namespace AutonautsTextFormater {
             this.shownWords = new List<string>();
             if (File.Exists(this.FileLocation.Text)) {
                 this.FileLocationLabel.ForeColor = Color.Black;
-                string[] array = File.ReadAllLines(this.FileLocation.Text);
+                string[] lines = File.ReadAllLines(this.FileLocation.Text);
                 // The first two lines of the file are skipped; entries are read from the third
                 // line on.
-                for (int i = 2; i < array.Length; i++) {
-                    int num = 0;
-                    string text = array[i];
-                    string item = text;
-                    string text2 = item;
-                    for (int j = 0; j < text2.Length; j++) {
-                        if (text2[j].Equals('(')) {
+                for (int i = 2; i < lines.Length; i++) {
+                    int bracketIndex = 0;
+                    string line = lines[i];
+                    for (int j = 0; j < line.Length; j++) {
+                        if (line[j].Equals('(')) {
                             break;
                         }
 
-                        num++;
+                        bracketIndex++;
                     }
 
-                    Console.WriteLine("\t line:" + text);
-                    Console.WriteLine("\t index: " + num);
+                    Console.WriteLine("\t line:" + line);
+                    Console.WriteLine("\t index: " + bracketIndex);
                     // A line with nothing before its first '(', such as an empty line or one that
                     // starts with '(', names no entry and is skipped.
-                    if (num == 0) {
+                    if (bracketIndex == 0) {
                         continue;
                     }
 
                     // Everything from the character just before the first '(' onward is cut off,
                     // so "Log (12)" becomes "Log". A line with no '(' loses only its last
                     // character.
-                    item = text.Remove(num - 1);
+                    string item = line.Remove(bracketIndex - 1);
                     // Each entry is stored already wrapped in double quotes, so the list, the
                     // filter and the output all work with quoted strings.
                     item = "\"" + item + "\"";
@@ -98,11 +96,11 @@ namespace AutonautsTextFormater {
         private void FilterTB_TextChanged(object sender, EventArgs e) {
             this.shownWords = new List<string>();
             if (!this.FilterTB.Text.Equals("")) {
-                foreach (string allWord in this.allWords) {
+                foreach (string word in this.allWords) {
                     // The filter matches without regard to case, and the quotes are part of the
                     // text it searches.
-                    if (allWord.ToLower().Contains(this.FilterTB.Text.ToLower())) {
-                        this.shownWords.Add(allWord);
+                    if (word.ToLower().Contains(this.FilterTB.Text.ToLower())) {
+                        this.shownWords.Add(word);
                     }
                 }
             }
@@ -115,29 +113,29 @@ namespace AutonautsTextFormater {
 
         private void RefreshItemList() {
             this.ItemList.Items.Clear();
-            int num = 0;
+            int index = 0;
             foreach (string shownWord in this.shownWords) {
                 this.ItemList.Items.Add(shownWord);
-                // Ticks come from FormattedWords, not from the list box, so picks made earlier
+                // Ticks come from pickedWords, not from the list box, so picks made earlier
                 // stay ticked after the filter changes.
-                if (this.FormattedWords.Contains(shownWord)) {
-                    this.ItemList.SetItemChecked(num, true);
+                if (this.pickedWords.Contains(shownWord)) {
+                    this.ItemList.SetItemChecked(index, true);
                 }
 
-                num++;
+                index++;
             }
         }
 
         private void ConvertButton_Click(object sender, EventArgs e) {
-            if (this.FormattedWords.Count != 0) {
+            if (this.pickedWords.Count != 0) {
                 if (this.RawListRadioButton.Checked) {
                     this.OutputTB.Text = "";
-                    foreach (string formattedWord in this.FormattedWords) {
-                        this.OutputTB.Text = this.OutputTB.Text + formattedWord + ", ";
+                    foreach (string pickedWord in this.pickedWords) {
+                        this.OutputTB.Text = this.OutputTB.Text + pickedWord + ", ";
                     }
 
                     // This drops the trailing ", " after the last entry. It can only run when
-                    // FormattedWords has at least one entry, which the Count check above ensures.
+                    // pickedWords has at least one entry, which the Count check above ensures.
                     this.OutputTB.Text = this.OutputTB.Text.Remove(this.OutputTB.Text.Length - 2);
                 }
                 else if (this.LuaListRadioButton.Checked) {
@@ -149,8 +147,8 @@ namespace AutonautsTextFormater {
                     else {
                         this.LuaListRadioButton.ForeColor = Color.Black;
                         this.OutputTB.Text = this.ListName.Text + " = {";
-                        foreach (string formattedWord2 in this.FormattedWords) {
-                            this.OutputTB.Text = this.OutputTB.Text + formattedWord2 + ", ";
+                        foreach (string pickedWord in this.pickedWords) {
+                            this.OutputTB.Text = this.OutputTB.Text + pickedWord + ", ";
                         }
 
                         // For example, the name "items" with picks "A" and "B" gives items = {"A",
@@ -170,10 +168,10 @@ namespace AutonautsTextFormater {
         }
 
         private void SelectNoneButton_Click(object sender, EventArgs e) {
-            this.FormattedWords.Clear();
+            this.pickedWords.Clear();
             for (int i = 0; i < this.ItemList.Items.Count; i++) {
                 this.ItemList.SetItemChecked(i, false);
-                this.FormattedWords.Remove(this.ItemList.Items[i].ToString());
+                this.pickedWords.Remove(this.ItemList.Items[i].ToString());
             }
         }
 
@@ -182,28 +180,28 @@ namespace AutonautsTextFormater {
         }
 
         private void ItemList_ItemCheck(object sender, ItemCheckEventArgs e) {
-            // Each tick change toggles the entry in FormattedWords, unless it is already there
-            // or already gone, as it is when the code sets the ticks from FormattedWords.
-            string i = this.ItemList.Items[e.Index].ToString();
-            if ((e.NewValue == CheckState.Checked) != this.FormattedWords.Contains(i)) {
-                this.ToggleObjectInList(i);
+            // Each tick change toggles the entry in pickedWords, unless it is already there
+            // or already gone, as it is when the code sets the ticks from pickedWords.
+            string word = this.ItemList.Items[e.Index].ToString();
+            if ((e.NewValue == CheckState.Checked) != this.pickedWords.Contains(word)) {
+                this.ToggleObjectInList(word);
             }
         }
 
         private void ToggleObjectInList(string s) {
-            if (this.FormattedWords.Contains(s)) {
-                this.FormattedWords.Remove(s);
+            if (this.pickedWords.Contains(s)) {
+                this.pickedWords.Remove(s);
             }
             else {
                 // The output keeps entries in the order they were picked, not the order they
                 // appear in the list.
-                this.FormattedWords.Add(s);
+                this.pickedWords.Add(s);
             }
         }
 
         private void AddUniqueObjectToList(string s) {
-            if (!this.FormattedWords.Contains(s)) {
-                this.FormattedWords.Add(s);
+            if (!this.pickedWords.Contains(s)) {
+                this.pickedWords.Add(s);
             }
         }
 
